@@ -1,0 +1,3 @@
+namespace Zalvotia.Ics.Rebound.Localization;
+
+public class ReboundResource;

@@ -1,0 +1,5 @@
+using Volo.Abp.Modularity;
+
+namespace Zalvotia.Ics.Rebound;
+
+public class ReboundApplicationContractsModule : AbpModule;
