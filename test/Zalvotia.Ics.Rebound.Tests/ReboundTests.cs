@@ -31,6 +31,7 @@ public class ReboundTests
         var second = await bills.CreateAsync(new("B2"));
         var page = await bills.GetListAsync(new() { Sorting = "BillNo desc", MaxResultCount = 1 });
         Assert.Equal((2, "B2"), (page.TotalCount, page.Items.Single().BillNo));
+        Assert.Equal("B1", (await bills.GetListAsync(new() { Sorting = "BillNo" })).Items[0].BillNo);
         await bills.UpdateAsync(first.Id, new("B3"));
         await bills.DeleteAsync(second.Id);
         Assert.Equal("B3", (await bills.GetListAsync(new())).Items.Single().BillNo);
