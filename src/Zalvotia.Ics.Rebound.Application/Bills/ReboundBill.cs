@@ -15,5 +15,5 @@ public class ReboundBill : Entity<Guid>, IMultiTenant
 
 public interface IReboundBillRepository : IRepository<ReboundBill, Guid>
 {
-    Task SetIdUploadedAsync(string billNo, bool isUploaded);
+    Task SetIsUploadedAsync(string billNo, bool isUploaded);
 }

@@ -11,7 +11,7 @@ namespace Zalvotia.Ics.Rebound.EntityFrameworkCore;
 public class EfCoreReboundBillRepository(ReboundDbContext dbContext)
     : EfCoreRepository<ReboundDbContext, ReboundBill, Guid>(dbContext), IReboundBillRepository
 {
-    public async Task SetIdUploadedAsync(string billNo, bool isUploaded)
+    public async Task SetIsUploadedAsync(string billNo, bool isUploaded)
     {
         foreach (var bill in (await GetDbSetAsync()).Where(x => x.BillNo == billNo))
             bill.IsUploaded = isUploaded;

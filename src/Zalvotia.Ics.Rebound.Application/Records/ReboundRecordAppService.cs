@@ -64,7 +64,7 @@ public class ReboundRecordAppService : ReadOnlyAppService<ReboundRecord, Rebound
         if (!string.IsNullOrEmpty(input.BillNo))
             using (_dataFilter.Disable<IMultiTenant>())
             {
-                await _billRepository.SetIdUploadedAsync(input.BillNo, true);
+                await _billRepository.SetIsUploadedAsync(input.BillNo, true);
             }
         return await MapToGetListOutputDtoAsync(recordEntity);
         
